@@ -12,6 +12,8 @@ public class ScoreText : MonoBehaviour {
 
 	 public void AddScore(int val)
 	{	
+		score += val;
+		GetComponent<TextMesh>().text = score.ToString();
 	}
 
 

@@ -94,7 +94,7 @@ public class ScrollingAdds : MonoBehaviour {
             {
                 timer = 0.0f;
 
-                if (AddIndex < (LocalCount - 2))
+                if (AddIndex < (LocalCount - 1))
                 {
                     AddIndex++;
                 }
@@ -302,6 +302,7 @@ public class ScrollingAdds : MonoBehaviour {
                 guiad.Tex = tex;
                 guiAdds.Add(guiad);
             }
+            SetAddsAndPositions(0);
             GUIReady = true;
         }
 

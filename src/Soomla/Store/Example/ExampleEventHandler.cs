@@ -26,13 +26,13 @@ namespace Soomla.Store.Example
 
 		public int SaveMe()
 		{
-			int save_me_ = 0;
+			int save_me_ = GameSettings.Instance.SaveMe();
 			return save_me_;
 		}
 
 		public bool Pro()
 		{
-			bool pro_ = false;
+			bool pro_ = GameSettings.Instance.Pro();
 
 			return pro_;
 		}
