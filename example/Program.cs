@@ -1,6 +1,6 @@
 // The start: does Unity's part and no more. It makes the objects of the game's scene with their
 // settings as the editor sets them, keeps the game's saved data in the folder "saved", then plays
-// eight seconds of frames; given X Y, it clicks once at that screen point after the ads are up.
+// eleven seconds of frames; given X Y, it clicks once at that screen point after the ads are up.
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -8,7 +8,7 @@ using UnityEngine;
 Application.persistentDataPath = Path.GetFullPath("saved");
 Directory.CreateDirectory(Application.persistentDataPath);
 Scene.Build("http://127.0.0.1:8080/ScrollAdList.txt");
-for (int frame = 1; frame <= 80; frame++)
+for (int frame = 1; frame <= 110; frame++)
 {
     if (frame == 30 && args.Length == 2)
     {

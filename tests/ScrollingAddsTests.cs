@@ -22,7 +22,7 @@ public class ScrollingAddsTests : GameTest
     [Fact]
     public void FirstStartSavesEachListedAdAndLogsNoException()
     {
-        Scene.Build(AdList("onefield\nhttp://adhost.example/../escape,file:///escape.png\n"));
+        Scene.Build(AdList("http://adhost.example/onefield\nhttp://adhost.example/../escape,file:///escape.png\n"));
 
         string output = Play(2);
 
