@@ -18,9 +18,7 @@ namespace Soomla.Store
     {
         public enum Consumable
         {
-            NONCONSUMABLE,
-            CONSUMABLE,
-            SUBSCRIPTION
+            NONCONSUMABLE
         }
 
         public MarketItem(string productId, Consumable consumable, double price)
@@ -28,11 +26,7 @@ namespace Soomla.Store
         }
     }
 
-    public class PurchaseType
-    {
-    }
-
-    public class PurchaseWithMarket : PurchaseType
+    public class PurchaseWithMarket
     {
         public PurchaseWithMarket(string productId, double price)
         {
@@ -55,7 +49,7 @@ namespace Soomla.Store
 
     public class VirtualCurrencyPack : PurchasableVirtualItem
     {
-        public VirtualCurrencyPack(string name, string description, string itemId, int currencyAmount, string currencyItemId, PurchaseType purchaseType)
+        public VirtualCurrencyPack(string name, string description, string itemId, int currencyAmount, string currencyItemId, PurchaseWithMarket purchaseType)
             : base(itemId)
         {
         }
@@ -63,7 +57,7 @@ namespace Soomla.Store
 
     public class NonConsumableItem : PurchasableVirtualItem
     {
-        public NonConsumableItem(string name, string description, string itemId, PurchaseType purchaseType)
+        public NonConsumableItem(string name, string description, string itemId, PurchaseWithMarket purchaseType)
             : base(itemId)
         {
         }
