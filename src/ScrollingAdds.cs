@@ -133,7 +133,7 @@ public class ScrollingAdds : MonoBehaviour {
                         //Local Files Requested ?
                         if (a.Stream.isDone)
                         {
-                            if (!a.Local)
+                            if (!a.Local && a.Stream.error == null)
                             {
                                 a.Local = true;
                                 SaveTexture(a);
@@ -149,7 +149,7 @@ public class ScrollingAdds : MonoBehaviour {
                         }
                     }
                 }
-                if (done)
+                if (done && LocalCount > 0)
                 {
                     filesDownloaded = true;
                     ConstructGUIAdds();
@@ -291,6 +291,10 @@ public class ScrollingAdds : MonoBehaviour {
 
             foreach (AddData ad in adds)
             {
+                if (!ad.Local)//download failed, nothing saved
+                {
+                    continue;
+                }
                 GUIAdd guiad = new GUIAdd();
                 string p = ad.TexName;
                 string p2 = Application.persistentDataPath + "/" + p;

@@ -258,6 +258,12 @@ namespace UnityEngine
             get { return fetch.IsCompletedSuccessfully ? fetch.Result : new byte[0]; }
         }
 
+        // Null unless the fetch failed.
+        public string error
+        {
+            get { return fetch.IsFaulted ? fetch.Exception.GetBaseException().Message : fetch.IsCanceled ? "canceled" : null; }
+        }
+
         public string text
         {
             get { return System.Text.Encoding.UTF8.GetString(bytes); }

@@ -20,9 +20,9 @@ public class ScrollingAddsTests : GameTest
     }
 
     [Fact]
-    public void FirstStartSavesEachListedAdAndLogsNoException()
+    public void FirstStartSavesEachListedAdThatDownloadsAndLogsNoException()
     {
-        Scene.Build(AdList("http://adhost.example/onefield\nhttp://adhost.example/../escape,file:///escape.png\n"));
+        Scene.Build(AdList("http://adhost.example/onefield\nhttp://adhost.example/../escape,file:///escape.png\nhttp://adhost.example/broken," + MissingList + "\n"));
 
         string output = Play(2);
 
@@ -30,6 +30,7 @@ public class ScrollingAddsTests : GameTest
         Assert.Equal("one", File.ReadAllText(Path.Combine(saved, "one.png")));
         Assert.Equal("two", File.ReadAllText(Path.Combine(saved, "two.png")));
         Assert.False(File.Exists(Path.Combine(root, "escape.png")));
+        Assert.False(File.Exists(Path.Combine(saved, "broken.png")));
         NewStart();
         Assert.Equal(2, PlayerPrefs.GetInt("ImagesCount"));
         Assert.Equal(new[] { "one.png", "two.png" }, new[] { PlayerPrefs.GetString("image1"), PlayerPrefs.GetString("image2") });
