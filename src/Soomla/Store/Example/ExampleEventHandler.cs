@@ -26,15 +26,12 @@ namespace Soomla.Store.Example
 
 		public int SaveMe()
 		{
-			int save_me_ = GameSettings.Instance.SaveMe();
-			return save_me_;
+			return GameSettings.Instance.SaveMe();
 		}
 
 		public bool Pro()
 		{
-			bool pro_ = GameSettings.Instance.Pro();
-
-			return pro_;
+			return GameSettings.Instance.Pro();
 		}
 
 		public void onMarketPurchase(PurchasableVirtualItem pvi, string purchaseToken, string payload, string orderId)
@@ -70,8 +67,7 @@ namespace Soomla.Store.Example
 				GameSettings.Instance.AddSaveMe(150);
 			}
 
-			GameObject gameObj;
-			gameObj = GameObject.Find("Game");
+			GameObject gameObj = GameObject.Find("Game");
 			if(gameObj!= null)
 			{
 				gameObj.GetComponent<Game>().PurchaseFinished();
@@ -107,8 +103,7 @@ namespace Soomla.Store.Example
 		}
 		public void onMarketPurchaseCancelled(PurchasableVirtualItem pvi)
 		{
-			GameObject gameObj;
-			gameObj = GameObject.Find("Game");
+			GameObject gameObj = GameObject.Find("Game");
 			if(gameObj!= null)
 			{
 				gameObj.GetComponent<Game>().PurchaseFinished();
@@ -116,8 +111,7 @@ namespace Soomla.Store.Example
 		}
 		public void onUnexpectedErrorInStore(string message)
 		{
-			GameObject gameObj;
-			gameObj = GameObject.Find("Game");
+			GameObject gameObj = GameObject.Find("Game");
 			if(gameObj!= null)
 			{
 				gameObj.GetComponent<Game>().PurchaseFinished();
