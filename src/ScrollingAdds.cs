@@ -327,24 +327,20 @@ public class ScrollingAdds : MonoBehaviour {
 
     void ParseString()
     {
-        char[] lines = new char[1];
-        lines[0] = '\n';
-        char[] items = new char[1];
-        items[0] = ',';
-        string[] line = fetchedXML.Split(lines);
+        string[] lines = fetchedXML.Split('\n');
         
-        foreach(string item in line)
+        foreach(string line in lines)
         {
-            if (item.StartsWith("version,"))
+            if (line.StartsWith("version,"))
             {
-                int startVersion = item.IndexOf("version,") + "version,".Length;
-                string version = item.Substring(startVersion, item.Length - startVersion);
+                int startVersion = line.IndexOf("version,") + "version,".Length;
+                string version = line.Substring(startVersion, line.Length - startVersion);
 
                 Debug.Log("Vesion = " + version);
             }
             else
             {
-                string[] elements = item.Split(items);
+                string[] elements = line.Split(',');
                 if (elements.Length < 2 || !StaysInDataPath(elements[0]))
                 {
                     continue;
