@@ -272,9 +272,8 @@ public class ScrollingAdds : MonoBehaviour {
                 GUIAdd guiad = new GUIAdd();
 
                 string Name = PlayerPrefs.GetString("image" + i);
-                string p = Name;
-                string p2 = Application.persistentDataPath + "/" + p;
-                AddData a = new AddData("http://adhost.example/" + p.Substring(0, p.Length - 4), p2);
+                string p2 = Application.persistentDataPath + "/" + Name;
+                AddData a = new AddData("http://adhost.example/" + Name.Substring(0, Name.Length - 4), p2);
                 a.TexName = Name;
                 guiad.Add = a;
                 Debug.Log(a.AddURL + "; -- " + a.ImgURL);
@@ -315,9 +314,7 @@ public class ScrollingAdds : MonoBehaviour {
 
     int LocalFiles()
     {
-        int count = PlayerPrefs.GetInt("ImagesCount");
-
-        return count;
+        return PlayerPrefs.GetInt("ImagesCount");
     }
 
     void GetXML()
